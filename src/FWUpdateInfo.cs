@@ -506,4 +506,43 @@ namespace AtherisCustomerFWU
         GET_STATUS = 1,
         GET_DATA = 2,
     }
+
+    /// <summary>
+    /// What MouseUpdate last asked the device: the reply handler acts on it.
+    /// </summary>
+    public enum eState
+    {
+        STATE_SEL_INITPKT,
+        STATE_SEL_FWDATA,
+        STATE_SEND_INITPKT,
+        STATE_SEND_FWDATA,
+    }
+
+    /// <summary>
+    /// Op codes on the DFU control point; the byte contract stands at the top of
+    /// stubs/WinRT/StandInMouse.cs.
+    /// </summary>
+    public enum eFU_Ctl_OP_Code
+    {
+        Execute_and_Disconnect = 0x04,
+        Firmware_Request = 0x06,
+        Firmware_Request_reply = 0x60,
+    }
+
+    public enum eFU_Image_OP_Code
+    {
+        Update_Image_Start_image_init = 0x01,
+        Update_Image_Start_application = 0x01,
+    }
+
+    public enum eFU_CND_Part
+    {
+        Syspart_CND = 0x01,
+        AppPart_CND = 0x02,
+    }
+
+    public enum eFU_Status_Codes
+    {
+        Success = 0x01,
+    }
 }

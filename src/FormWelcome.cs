@@ -273,7 +273,7 @@ namespace AtherisCustomerFWU {
 			}
 
 			if (bton) {
-				if (supportble) {
+				if (!supportble) {
 					MessageBox.Show(this, ResourceStr.UsePCwithBTv4);
 				} else {
 					// The branches below hide different note labels. Everything is shown again

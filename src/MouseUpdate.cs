@@ -449,7 +449,7 @@ namespace AtherisCustomerFWU
             // That short read is trimmed below so the CRC and the write match what was read.
             while (len > offset)
             {
-                rlen = binary.Read(data, 0, 20);
+                rlen = binary.Read(data, 0, Math.Min(20, len - offset));
                 byte[] dataslice;
                 if (rlen < 20)
                 {
@@ -498,7 +498,8 @@ namespace AtherisCustomerFWU
             {
                 // The writer is empty again after DetachBuffer, so this buffer holds only the
                 // single byte 3. That byte is written to the control characteristic after the
-                // block.
+                // block; the device answers it as it answers the select, with its CRC.
+                curState = eState.STATE_SEL_INITPKT;
                 dataWriter.WriteByte(3);
                 try
                 {
@@ -723,6 +724,7 @@ namespace AtherisCustomerFWU
 
             // Same closing byte 3 after an application block. The 10-second timer then waits for
             // the device's reply.
+            curState = eState.STATE_SEL_FWDATA;
             dataWriter.WriteByte(3);
             try
             {
@@ -1095,8 +1097,9 @@ namespace AtherisCustomerFWU
                                 // success reply must be at least 6 bytes long.
                                 SelCRC32 = BitConverter.ToUInt32(input, 2);
                                 // An all-ones value restarts the transfer from block 0 with both
-                                // CRCs reset and progress shown as 0%. Any other value goes on to
-                                // the block header.
+                                // CRCs reset and progress shown as 0%. A value that differs from
+                                // the CRC of what was sent fails; otherwise bytes 6..9 give the
+                                // block size, and the next block header or the execute follows.
                                 if (SelCRC32 == 0xFFFFFFFF)
                                 {
                                     curpktno = 0;
@@ -1111,14 +1114,26 @@ namespace AtherisCustomerFWU
                                     }
 
                                 }
+                                else if (SelCRC32 != initpktcrc.Value)
+                                {
+                                    MouseFail();
+                                }
                                 else
                                 {
-
-                                    if (backgroundWorkerCreate.IsBusy != true)
+                                    initpktmax = BitConverter.ToUInt32(input, 6);
+                                    initpkttotal = (int)((Common.GetInitPKTLen() + initpktmax - 1) / initpktmax);
+                                    curState = eState.STATE_SEND_INITPKT;
+                                    if (curpktno < initpkttotal)
                                     {
-                                        backgroundWorkerCreate.RunWorkerAsync();
+                                        if (backgroundWorkerCreate.IsBusy != true)
+                                        {
+                                            backgroundWorkerCreate.RunWorkerAsync();
+                                        }
                                     }
-
+                                    else if (backgroundWorkerexcutecmd.IsBusy != true)
+                                    {
+                                        backgroundWorkerexcutecmd.RunWorkerAsync();
+                                    }
                                 }
 
                                 break;
@@ -1137,11 +1152,25 @@ namespace AtherisCustomerFWU
                                     }
 
                                 }
+                                else if (SelCRC32 != Fwdatacrc.Value)
+                                {
+                                    MouseFail();
+                                }
                                 else
                                 {
-                                    if (backgroundWorkerCreateFWdata.IsBusy != true)
+                                    fwdatamax = BitConverter.ToUInt32(input, 6);
+                                    fwdatatotal = (int)((Common.GetFWLen() + fwdatamax - 1) / fwdatamax);
+                                    curState = eState.STATE_SEND_FWDATA;
+                                    if (curpktno < fwdatatotal)
                                     {
-                                        backgroundWorkerCreateFWdata.RunWorkerAsync();
+                                        if (backgroundWorkerCreateFWdata.IsBusy != true)
+                                        {
+                                            backgroundWorkerCreateFWdata.RunWorkerAsync();
+                                        }
+                                    }
+                                    else if (backgroundWorkerexcutecmd.IsBusy != true)
+                                    {
+                                        backgroundWorkerexcutecmd.RunWorkerAsync();
                                     }
                                 }
                                 break;
@@ -1149,16 +1178,14 @@ namespace AtherisCustomerFWU
                             case eState.STATE_SEND_INITPKT:
                                 timersendsuccessnoresponse.Enabled = false;
                                 timersendsuccessnoresponse.Stop();
-                                curState = eState.STATE_SEL_INITPKT;
-                                if (backgroundWorkerSelInitPKT.IsBusy != true)
+                                // The reply to a block header: the block's bytes follow. The reply
+                                // to the execute: on to the application image.
+                                if (curpktno < initpkttotal)
                                 {
-                                    backgroundWorkerSelInitPKT.RunWorkerAsync();
+                                    backgroundWorkerinitpktdatasend.RunWorkerAsync((int)Math.Min(initpktmax, Common.GetInitPKTLen() - curpktno * initpktmax));
+                                    break;
                                 }
-
-                                break;
-                            case eState.STATE_SEND_FWDATA:
-                                timersendsuccessnoresponse.Enabled = false;
-                                timersendsuccessnoresponse.Stop();
+                                curpktno = 0;
                                 curState = eState.STATE_SEL_FWDATA;
 
                                 if (backgroundWorkerSelFWdata.IsBusy != true)
@@ -1166,6 +1193,20 @@ namespace AtherisCustomerFWU
                                     backgroundWorkerSelFWdata.RunWorkerAsync();
                                 }
 
+                                break;
+                            case eState.STATE_SEND_FWDATA:
+                                timersendsuccessnoresponse.Enabled = false;
+                                timersendsuccessnoresponse.Stop();
+                                // The reply to the execute of the image: the mouse restarts with
+                                // it, and the version is read back once it is connected again.
+                                if (curpktno < fwdatatotal)
+                                {
+                                    backgroundWorkerfwdatasend.RunWorkerAsync((int)Math.Min(fwdatamax, Common.GetFWLen() - curpktno * fwdatamax));
+                                    break;
+                                }
+                                Common.reconnect = true;
+                                Common.NextPage = PageIndex.ConectAtherisMS;
+                                Common.CloseWinForm(this);
                                 break;
                             default:
                                 break;
@@ -1787,6 +1828,10 @@ namespace AtherisCustomerFWU
             rtbNotereset.SelectionAlignment = HorizontalAlignment.Center;
             rtbNotereset.ForeColor = Color.White;
             this.rtbNotereset.Text = ResourceStr.parisreset;
+        }
+
+        private void MouseUpdate_FormClosed(object sender, FormClosedEventArgs e)
+        {
         }
 
         private void CloseForm()
