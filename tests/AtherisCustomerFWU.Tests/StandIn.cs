@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using AtherisCustomerFWU;
 using Xunit;
 
@@ -56,6 +57,22 @@ namespace AtherisCustomerFWU.Tests
                 Thread.Sleep(20);
             }
             return done();
+        }
+
+        /// <summary>
+        /// Closes any message box the page opens on this thread, so that a page that stops to ask
+        /// fails its test instead of waiting for a click.
+        /// </summary>
+        public static Timer DismissMessageBoxes(Form page)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != page && f.Modal).ToArray())
+                    box.DialogResult = DialogResult.Cancel;
+            };
+            timer.Start();
+            return timer;
         }
 
         public static T Show<T>(T form) where T : Form

@@ -39,7 +39,8 @@ namespace AtherisCustomerFWU.Tests
                 Assert.Equal(ResourceStr.windowsettingstr, link.Text.Substring(link.LinkArea.Start, link.LinkArea.Length));
                 typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
-                Assert.True(StandIn.PumpUntil(() => StandIn.Find<Button>(page, "buttonNext").Enabled, 15));
+                using (StandIn.DismissMessageBoxes(page))
+                    Assert.True(StandIn.PumpUntil(() => StandIn.Find<Button>(page, "buttonNext").Enabled, 15));
                 Assert.Equal("On", StandIn.State("Radio"));
                 Assert.Equal(ResourceStr.welcomenote, StandIn.Find<Label>(page, "labelPleaseNote").Text);
             }
