@@ -1093,8 +1093,9 @@ namespace AtherisCustomerFWU
                                 // next step arms it again.
                                 timersendsuccessnoresponse.Enabled = false;
                                 timersendsuccessnoresponse.Stop();
-                                // Bytes 2..5 of the reply are read as a host-order UInt32, so a
-                                // success reply must be at least 6 bytes long.
+                                // Bytes 2..5 of the reply are read as a host-order UInt32, and
+                                // bytes 6..9 give the block size, so a success reply must be at
+                                // least 10 bytes long.
                                 SelCRC32 = BitConverter.ToUInt32(input, 2);
                                 // An all-ones value restarts the transfer from block 0 with both
                                 // CRCs reset and progress shown as 0%. A value that differs from
@@ -1182,7 +1183,10 @@ namespace AtherisCustomerFWU
                                 // to the execute: on to the application image.
                                 if (curpktno < initpkttotal)
                                 {
-                                    backgroundWorkerinitpktdatasend.RunWorkerAsync((int)Math.Min(initpktmax, Common.GetInitPKTLen() - curpktno * initpktmax));
+                                    if (backgroundWorkerinitpktdatasend.IsBusy != true)
+                                    {
+                                        backgroundWorkerinitpktdatasend.RunWorkerAsync((int)Math.Min(initpktmax, Common.GetInitPKTLen() - curpktno * initpktmax));
+                                    }
                                     break;
                                 }
                                 curpktno = 0;
@@ -1197,11 +1201,15 @@ namespace AtherisCustomerFWU
                             case eState.STATE_SEND_FWDATA:
                                 timersendsuccessnoresponse.Enabled = false;
                                 timersendsuccessnoresponse.Stop();
-                                // The reply to the execute of the image: the mouse restarts with
-                                // it, and the version is read back once it is connected again.
+                                // The reply to a block header: the block's bytes follow. The reply
+                                // to the execute of the image: the mouse restarts with it, and the
+                                // version is read back once it is connected again.
                                 if (curpktno < fwdatatotal)
                                 {
-                                    backgroundWorkerfwdatasend.RunWorkerAsync((int)Math.Min(fwdatamax, Common.GetFWLen() - curpktno * fwdatamax));
+                                    if (backgroundWorkerfwdatasend.IsBusy != true)
+                                    {
+                                        backgroundWorkerfwdatasend.RunWorkerAsync((int)Math.Min(fwdatamax, Common.GetFWLen() - curpktno * fwdatamax));
+                                    }
                                     break;
                                 }
                                 Common.reconnect = true;
