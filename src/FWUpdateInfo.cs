@@ -100,8 +100,8 @@ namespace AtherisCustomerFWU
             UpdateFlash = Convert.ToBoolean(rs.GetObject("UpdateFlash").ToString());
             if (UpdateFlash == true)
             {
-                Dockflashfwver = rs.GetObject("DockNXPFWVer").ToString(); //("Version settings for dock"
-                Dockflashfwtype = Convert.ToInt32(rs.GetObject("DockNXPFWType"));
+                Dockflashfwver = rs.GetObject("DockFlashFWVer").ToString(); //("Version settings for dock"
+                Dockflashfwtype = Convert.ToInt32(rs.GetObject("DockFlashFWType"));
             }
             Dockblver = Convert.ToSingle(rs.GetObject("DockBLVer"));
 

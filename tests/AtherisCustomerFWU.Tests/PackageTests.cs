@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Xunit;
@@ -30,6 +31,21 @@ namespace AtherisCustomerFWU.Tests
             Assert.Equal(info.GetInitPKTDataLen(), init.Length);
             Assert.Equal(info.GetInitPKTDataCRC(), crc.Value);
             Assert.Equal(info.GetFWDDataLen(), new FileInfo(Common.GetFWFileName(false)).Length);
+        }
+
+        [Fact]
+        public void UpdateInfo_WithAFlashUpdate_ReadsTheFlashVersionAndType_ApartFromTheNxpOnes()
+        {
+            StandIn.Setup(StandIn.PairedMouse);
+            Common.resfile = StandIn.Package(new Dictionary<string, object>
+            {
+                { "UpdateNXP", "True" }, { "DockNXPFWVer", "2.01" }, { "DockNXPFWType", "1" },
+                { "UpdateFlash", "True" }, { "DockFlashFWVer", "3.05" }, { "DockFlashFWType", "2" },
+            });
+            var info = new UpdateInfo();
+            Assert.Equal("2.01", info.GetDockNXPFWVer());
+            Assert.Equal("3.05", info.GetFlashNewVer());
+            Assert.Equal(2, info.GetFlashFWType());
         }
 
         [Fact]

@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
@@ -40,6 +43,22 @@ namespace AtherisCustomerFWU.Tests
             Common.reconnect = Common.mouseconn = Common.MousePass = Common.dfuconn = Common.dfuexist = false;
             Common.NextPage = PageIndex.Close;
             return new DeviceInterface();
+        }
+
+        /// <summary>Writes a copy of the sample package with some entries changed, and returns its path.</summary>
+        public static string Package(IDictionary<string, object> changes)
+        {
+            string path = Path.Combine(Folder, "fwfiles.resources");
+            using (var sample = new ResourceSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fwfiles.resources")))
+            using (var writer = new ResourceWriter(path))
+            {
+                foreach (DictionaryEntry entry in sample)
+                    if (!changes.ContainsKey((string)entry.Key))
+                        writer.AddResource((string)entry.Key, entry.Value);
+                foreach (var change in changes)
+                    writer.AddResource(change.Key, change.Value);
+            }
+            return path;
         }
 
         public static string State(string key) =>
