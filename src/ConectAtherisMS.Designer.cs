@@ -72,6 +72,7 @@ namespace AtherisCustomerFWU
             // 
             // backgroundWorkerCheckMSconn
             // 
+            this.backgroundWorkerCheckMSconn.WorkerSupportsCancellation = true;
             this.backgroundWorkerCheckMSconn.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerCheckMSconn_DoWork);
             // 
             // labelenterpairingmode

@@ -272,19 +272,21 @@ namespace AtherisCustomerFWU
         }
         /// <summary>
         /// Looks for a paired device exposing the vendor GATT service whose Id contains the mouse
-        /// PID. It then sets up the read and write characteristics and enables Next.
+        /// PID. It then sets up the read and write characteristics and enables Next. It waits for
+        /// each Bluetooth call, so the worker stays busy until the search ends, and closing the page
+        /// ends the search.
         /// </summary>
-        private async void backgroundWorkerCheckMSconn_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void backgroundWorkerCheckMSconn_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             // Reset first, so a true value left over from an earlier page cannot end the loop
             // before this page's handshake succeeds.
             Common.mouseconn = false;
             var pidstr = "";
-            // The loop polls every 100 ms and its only exit is a successful handshake. An empty
-            // result just clears mouseconn and tries again.
-            while (true)
+            // The loop polls every 100 ms until a successful handshake or until the page is closed.
+            // An empty result just clears mouseconn and tries again.
+            while (!backgroundWorkerCheckMSconn.CancellationPending)
             {
-                var razerdevices = await Windows.Devices.Enumeration.DeviceInformation.FindAllAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattDeviceService.GetDeviceSelectorFromUuid(Common.razerserviceguid));
+                var razerdevices = Windows.Devices.Enumeration.DeviceInformation.FindAllAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattDeviceService.GetDeviceSelectorFromUuid(Common.razerserviceguid)).GetAwaiter().GetResult();
                 if (razerdevices.Count > 0)
                 {
                     int spilitpos = 0;
@@ -314,7 +316,7 @@ namespace AtherisCustomerFWU
                                 Common.Service.Dispose();
                             }
 
-                            Common.Service = await Windows.Devices.Bluetooth.GenericAttributeProfile.GattDeviceService.FromIdAsync(device.Id);
+                            Common.Service = Windows.Devices.Bluetooth.GenericAttributeProfile.GattDeviceService.FromIdAsync(device.Id).GetAwaiter().GetResult();
                             if (Common.Service != null)
                             {
                                 try
@@ -333,23 +335,27 @@ namespace AtherisCustomerFWU
                                     // Notifications are switched off and then back on, with a
                                     // one-second pause between the two writes. Only a Success
                                     // status on the Notify write counts as connected.
-                                    var v1 = await Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.None);
+                                    var v1 = Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.None).GetAwaiter().GetResult();
                                     Thread.Sleep(1000);
-                                    var v2 = await Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.Notify);
+                                    var v2 = Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.Notify).GetAwaiter().GetResult();
                                     if (v2 == Windows.Devices.Bluetooth.GenericAttributeProfile.GattCommunicationStatus.Success)
                                     {
                                         // The eight-byte command is sent with WriteWithResponse,
                                         // and only after notifications are on. Next is enabled and
-                                        // mouseconn set after the write completes.
+                                        // mouseconn set once the mouse has taken the write; else
+                                        // the next pass tries again.
                                         DataWriter datawriter = new DataWriter();
                                         byte[] writedata = new byte[8] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x81, 0x00, 0x00 };
                                         datawriter.WriteBytes(writedata);
-                                        var valuewrite = await Common.wrCharacteristic.WriteValueAsync(datawriter.DetachBuffer(), Windows.Devices.Bluetooth.GenericAttributeProfile.GattWriteOption.WriteWithResponse);
-                                        EnableMyButton(buttonNext, true, AtherisCustomerFWU.Properties.Resources.button_update_normal);
-                                        Common.mouseconn = true;
-                                        // This leaves only the foreach. The check on mouseconn
-                                        // below is what ends the outer loop.
-                                        break;
+                                        var valuewrite = Common.wrCharacteristic.WriteValueAsync(datawriter.DetachBuffer(), Windows.Devices.Bluetooth.GenericAttributeProfile.GattWriteOption.WriteWithResponse).GetAwaiter().GetResult();
+                                        if (valuewrite == Windows.Devices.Bluetooth.GenericAttributeProfile.GattCommunicationStatus.Success)
+                                        {
+                                            EnableMyButton(buttonNext, true, AtherisCustomerFWU.Properties.Resources.button_update_normal);
+                                            Common.mouseconn = true;
+                                            // This leaves only the foreach. The check on mouseconn
+                                            // below is what ends the outer loop.
+                                            break;
+                                        }
                                     }
                                     else
                                     {
@@ -395,6 +401,7 @@ namespace AtherisCustomerFWU
 
         private void ConectAtherisMS_FormClosed(object sender, FormClosedEventArgs e)
         {
+            backgroundWorkerCheckMSconn.CancelAsync();
         }
 
         private void ConectAtherisMS_Shown(object sender, EventArgs e)

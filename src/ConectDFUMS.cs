@@ -223,13 +223,13 @@ namespace AtherisCustomerFWU
         }
 
         /// <summary>
-        /// DoWork is async void, so the BackgroundWorker treats the work as done at the first await
-        /// and IsBusy turns false then. Code after each await can run on another thread, which is
-        /// why the button is updated through EnableMyButton.
+        /// Runs on the worker's thread and waits for each Bluetooth call, so the worker stays busy
+        /// until the search ends; closing the page ends it. The button is updated through
+        /// EnableMyButton, since this is not the UI thread.
         /// </summary>
-        private async void backgroundWorkerCheckconnectdfu_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void backgroundWorkerCheckconnectdfu_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            while (true)
+            while (!backgroundWorkerCheckconnectdfu.CancellationPending)
             {
                 // Reset at the start of every pass so a failed pass leaves no stale service or
                 // characteristics.
@@ -242,7 +242,10 @@ namespace AtherisCustomerFWU
                 System.Threading.Thread.Sleep(1000);
                 String aqsFilterSelector = "";
                 DeviceInformationCollection result;
-                result = await DeviceInformation.FindAllAsync(GattDeviceService.GetDeviceSelectorFromUuid(Common.dfumadisonserviceguid));
+                result = DeviceInformation.FindAllAsync(GattDeviceService.GetDeviceSelectorFromUuid(Common.dfumadisonserviceguid)).GetAwaiter().GetResult();
+                // This scan's result: false until a service at the address is found, whatever an
+                // earlier pass or page found.
+                Common.dfuexist = false;
 
                 // Stays 0 when no service was found.
                 int indexindfuserviceender = 0;
@@ -262,7 +265,7 @@ namespace AtherisCustomerFWU
                             // Set on an address match, before connecting, so a failed connection
                             // below still counts as found and the outer loop retries.
                             Common.dfuexist = true;
-                            Common.DfuService = await GattDeviceService.FromIdAsync(result[j].Id);
+                            Common.DfuService = GattDeviceService.FromIdAsync(result[j].Id).GetAwaiter().GetResult();
                             if (Common.DfuService != null)
                             {
                                 try
@@ -282,11 +285,11 @@ namespace AtherisCustomerFWU
                                     // The descriptor is written to None first and then Notify;
                                     // only the Notify status decides success. A missing control
                                     // characteristic makes these calls throw into the catch below.
-                                    var statusdfu = await Common.dfuctlCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.None);
+                                    var statusdfu = Common.dfuctlCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.None).GetAwaiter().GetResult();
                                     // Blocks this worker thread for 5 s between the two descriptor
                                     // writes.
                                     Thread.Sleep(5000);
-                                    statusdfu = await Common.dfuctlCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify);
+                                    statusdfu = Common.dfuctlCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify).GetAwaiter().GetResult();
                                     if (statusdfu == GattCommunicationStatus.Success)
                                     {
                                         EnableMyButton(buttonNext, true, AtherisCustomerFWU.Properties.Resources.button_update_normal);
@@ -319,13 +322,12 @@ namespace AtherisCustomerFWU
                 }
                 else
                 {
-                    // When services are found but none match the address, dfuexist keeps the value
-                    // it already had.
+                    // No service was found at all.
                     Common.dfuexist = false;
                 }
 
-                // The loop ends when no service is found or notifications are on; otherwise it
-                // retries after 100 ms plus the 1 s at the top.
+                // The loop ends when no service is found, notifications are on or the page is
+                // closed; otherwise it retries after 100 ms plus the 1 s at the top.
                 if(!Common.dfuexist)
                 {
                     break;
@@ -352,7 +354,7 @@ namespace AtherisCustomerFWU
 
         private void ConectDFUMS_FormClosed(object sender, FormClosedEventArgs e)
         {
-
+            backgroundWorkerCheckconnectdfu.CancelAsync();
         }
 
         private void ConectDFUMS_Shown(object sender, EventArgs e)

@@ -161,15 +161,17 @@ namespace AtherisCustomerFWU
 
                                     // This sends an eight-byte command through the write
                                     // characteristic. Its only nonzero byte is 0x81 at offset 5.
-                                    // The result of WriteValueAsync is not checked before
-                                    // mouseconn is set.
+                                    // Only a write that the mouse takes sets mouseconn.
                                     writer.WriteBytes(new byte[] { Rid, Ord1, Ord2, Ord3, Ord4, TP, Rd, param1 });
                                     var resultwr = await Common.wrCharacteristic.WriteValueAsync(writer.DetachBuffer());
 
-                                    Common.mouseconn = true;
-                                    // Stops at the first device that matches and enables
-                                    // notifications, so any later matching entries are ignored.
-                                    break;
+                                    if (resultwr == Windows.Devices.Bluetooth.GenericAttributeProfile.GattCommunicationStatus.Success)
+                                    {
+                                        Common.mouseconn = true;
+                                        // Stops at the first device that matches and takes the
+                                        // command, so any later matching entries are ignored.
+                                        break;
+                                    }
                                 }
                                 else
                                 {

@@ -1,3 +1,6 @@
+using System.ComponentModel;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,6 +23,25 @@ namespace AtherisCustomerFWU.Tests
         }
 
         [Fact]
+        public void ConectAtherisMS_SearchesWhileItIsOpen_AndStopsWhenItIsClosed()
+        {
+            var device = StandIn.Setup("Adapter=1\nLowEnergy=1\nRadio=On\n");
+            Common.Service = null;
+            using (var page = StandIn.Show(new ConectAtherisMS(device)))
+            {
+                var search = (BackgroundWorker)typeof(ConectAtherisMS).GetField("backgroundWorkerCheckMSconn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.True(search.IsBusy);
+                StandIn.Find<Button>(page, "buttonCancel").PerformClick();
+                Assert.True(StandIn.PumpUntil(() => !search.IsBusy, 5));
+            }
+            // The mouse is paired only now: the closed page no longer connects it.
+            File.WriteAllText(Path.Combine(StandIn.Folder, "mouse.state"), StandIn.PairedMouse);
+            StandIn.PumpUntil(() => Common.Service != null, 3);
+            Assert.Null(Common.Service);
+            Assert.False(Common.mouseconn);
+        }
+
+        [Fact]
         public void ConectDFUMS_ConnectsTheDfuServiceAtTheStoredAddress_AndLeadsToTheUpdate()
         {
             var device = StandIn.Setup(StandIn.PairedMouse);
@@ -35,11 +57,14 @@ namespace AtherisCustomerFWU.Tests
             }
         }
 
-        [Fact]
-        public void ConectDFUMS_WithNoDfuService_EnablesNextAfterTheWait_AndComesBack()
+        [Theory]
+        [InlineData("Dfu=0", 0xc0ffee000011UL)]
+        [InlineData("Dfu=1", 0xc0ffee000099UL)]
+        public void ConectDFUMS_WithNoDfuServiceAtTheAddress_EnablesNextAfterTheWait_AndComesBack(string dfu, ulong dfumac)
         {
-            var device = StandIn.Setup(StandIn.PairedMouse.Replace("Dfu=1", "Dfu=0"));
-            Common.SetDFUMac(0xc0ffee000011);
+            var device = StandIn.Setup(StandIn.PairedMouse.Replace("Dfu=1", dfu));
+            Common.SetDFUMac(dfumac);
+            Common.dfuexist = true;
             using (var page = StandIn.Show(new ConectDFUMS(device)))
             {
                 var next = StandIn.Find<Button>(page, "buttonNext");
