@@ -338,8 +338,7 @@ namespace AtherisCustomerFWU
         {
             curState = eState.STATE_SEL_INITPKT;
 
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
 
             DataWriter writer;
 
@@ -366,8 +365,7 @@ namespace AtherisCustomerFWU
             }
 
             //Start Timer for procress
-            timersendsuccessnoresponse.Enabled = true;
-            timersendsuccessnoresponse.Start();
+            SetNoResponseTimer(true);
         }
 
         /// <summary>
@@ -376,8 +374,7 @@ namespace AtherisCustomerFWU
         /// </summary>
         async private void backgroundWorkerCreate_DoWork(object sender, DoWorkEventArgs e)
         {
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
             DataWriter dataWriter = new DataWriter();
 
             byte[] data = new byte[6];
@@ -388,11 +385,11 @@ namespace AtherisCustomerFWU
 
             int blocklen = 0;
 
-            // Every block but the last is initpktmax bytes long, and the last carries the
-            // remainder. With a 300-byte init packet and initpktmax 256, block 0 is 256 bytes and
-            // block 1 is 300 % 256 = 44.
+            // Every block but the last is initpktmax bytes long, and the last carries what is left.
+            // With a 300-byte init packet and initpktmax 256, block 0 is 256 bytes and block 1 is
+            // 300 - 256 = 44; with a 512-byte one, block 1 is a full 256.
             if (curpktno == initpkttotal - 1)
-                blocklen = (int)(Common.GetInitPKTLen() % initpktmax);
+                blocklen = (int)(Common.GetInitPKTLen() - curpktno * initpktmax);
             else
                 blocklen = (int)initpktmax;
 
@@ -422,15 +419,13 @@ namespace AtherisCustomerFWU
             }
             else
             {
-                timersendsuccessnoresponse.Enabled = true;
-                timersendsuccessnoresponse.Start();
+                SetNoResponseTimer(true);
             }
 
         }
         async  private void backgroundWorkerinitpktdatasend_DoWork(object sender, DoWorkEventArgs e)
         {
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
 
             // A null argument converts to 0. No slices are then sent, only the closing byte.
             int len = Convert.ToInt32(e.Argument);
@@ -485,6 +480,7 @@ namespace AtherisCustomerFWU
 
                 if (status != GattCommunicationStatus.Success)
                 {
+                    binary.Close();
                     MouseFail();
                     return;
                 }
@@ -516,8 +512,7 @@ namespace AtherisCustomerFWU
                 }
                 else
                 {
-                    timersendsuccessnoresponse.Enabled = true;
-                    timersendsuccessnoresponse.Start();
+                    SetNoResponseTimer(true);
                 }
             }
 
@@ -535,8 +530,7 @@ namespace AtherisCustomerFWU
         {
 
             
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
             DataWriter writer = new DataWriter();
 
             //Write Device CTL CMD update request
@@ -557,8 +551,7 @@ namespace AtherisCustomerFWU
                 return;
             }
 
-            timersendsuccessnoresponse.Enabled = true;
-            timersendsuccessnoresponse.Start();
+            SetNoResponseTimer(true);
         }
      
         /// <summary>
@@ -569,8 +562,7 @@ namespace AtherisCustomerFWU
         {
             curState = eState.STATE_SEL_FWDATA;
 
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
 
             DataWriter writer;
 
@@ -597,8 +589,7 @@ namespace AtherisCustomerFWU
             }
 
             //Start Timer for procress
-            timersendsuccessnoresponse.Enabled = true;
-            timersendsuccessnoresponse.Start();
+            SetNoResponseTimer(true);
         }
 
         /// <summary>
@@ -607,8 +598,7 @@ namespace AtherisCustomerFWU
         async private void backgroundWorkerCreateFWdata_DoWork(object sender, DoWorkEventArgs e)
         {
 
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
             DataWriter dataWriter = new DataWriter();
 
             byte[] data = new byte[6];
@@ -620,9 +610,9 @@ namespace AtherisCustomerFWU
             int blocklen = 0;
 
             // Same rule for the application image. With a 70000-byte image and fwdatamax 4096,
-            // blocks 0..16 are 4096 bytes and block 17 is 70000 % 4096 = 368.
+            // blocks 0..16 are 4096 bytes and block 17 is 70000 - 17 * 4096 = 368.
             if (curpktno == fwdatatotal - 1)
-                blocklen = (int)(Common.GetFWLen() % fwdatamax);
+                blocklen = (int)(Common.GetFWLen() - curpktno * fwdatamax);
             else
                 blocklen = (int)fwdatamax;
 
@@ -650,8 +640,7 @@ namespace AtherisCustomerFWU
             }
             else
             {
-                timersendsuccessnoresponse.Enabled = true;
-                timersendsuccessnoresponse.Start();
+                SetNoResponseTimer(true);
             }
 
         }
@@ -663,8 +652,7 @@ namespace AtherisCustomerFWU
             CLocalize language = CLocalize.getInstance();
             System.Threading.Thread.CurrentThread.CurrentUICulture = language.getCulture();
 
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
             // The completed handler reselects application data only when the result is 0, so 1
             // marks a normal pass.
             e.Result = 1;
@@ -715,6 +703,7 @@ namespace AtherisCustomerFWU
                 }
                 else
                 {
+                    binary.Close();
                     MouseFail();
                     return;
                 }
@@ -741,8 +730,7 @@ namespace AtherisCustomerFWU
             }
             else
             {
-                timersendsuccessnoresponse.Enabled = true;
-                timersendsuccessnoresponse.Start();
+                SetNoResponseTimer(true);
             }
 
         }
@@ -785,10 +773,10 @@ namespace AtherisCustomerFWU
                         // two digits. Bytes 1, 2, 3 give "1.02.03".
                         curfw = string.Format("{0:D}.{1:D2}.{2:D2}", B1[0], B1[1], B1[2]);
                         Common.updateInfo.SetCurMouseFWVer(curfw);
-                        // The comparison is textual, not numeric. "1.02.03" against "1.03.00" is
-                        // negative, so the update is offered; zero or positive is treated as up to
-                        // date.
-                        int result = string.Compare(curfw, Common.GetNewFWVer(Common.updateInfo.GetCurMouseFWVer()));
+                        // The versions are compared part by part as numbers. "1.02.03" against
+                        // "1.03.00" is negative, so the update is offered; zero or positive is
+                        // treated as up to date.
+                        int result = new Version(curfw).CompareTo(new Version(Common.GetNewFWVer(Common.updateInfo.GetCurMouseFWVer())));
                         Common.updateInfo.SetMouseSameVer(result);
                         if (result < 0)
                         {
@@ -901,8 +889,8 @@ namespace AtherisCustomerFWU
         }
         private delegate void EnableCtrldelegate(MyButton ctrl, bool enable, Image img);
         /// <summary>
-        /// Off the UI thread the call is marshalled through Invoke, which sets both Enabled and the
-        /// image. On the UI thread only Enabled changes and the image argument is ignored.
+        /// Off the UI thread the call is marshalled through Invoke. Either way both Enabled and the
+        /// image are set.
         /// </summary>
         private void EnableMyButton(MyButton ctrl, bool enable, Image img)
         {
@@ -913,7 +901,7 @@ namespace AtherisCustomerFWU
             }
             else
             {
-                ctrl.Enabled = enable;
+                EnableMyBTN(ctrl, enable, img);
             }
         }
 
@@ -949,8 +937,7 @@ namespace AtherisCustomerFWU
             CLocalize language = CLocalize.getInstance();
             System.Threading.Thread.CurrentThread.CurrentUICulture = language.getCulture();
 
-            timersendsuccessnoresponse.Enabled = false;
-            timersendsuccessnoresponse.Stop();
+            SetNoResponseTimer(false);
 
             updaterfailretry++;
             if (updaterfailretry <= Common.MSUnReach)
@@ -1008,9 +995,22 @@ namespace AtherisCustomerFWU
             }
         }
         /// <summary>
+        /// A forms timer ticks only on the thread that runs the form's message loop, so the workers
+        /// and the notification handler arm and stop the no-response timer there.
+        /// </summary>
+        private void SetNoResponseTimer(bool enabled)
+        {
+            if (InvokeRequired)
+                Invoke((MethodInvoker)(() => timersendsuccessnoresponse.Enabled = enabled));
+            else
+                timersendsuccessnoresponse.Enabled = enabled;
+        }
+
+        /// <summary>
         /// Fires when 10 seconds pass after a successful write with no notification. Notifications
-        /// are switched off and back on with a 1-second gap. Only if re-enabling succeeds does the
-        /// transfer restart from block 0. Past Common.MAX_RETRY, the retry/cancel box is shown.
+        /// are switched off and back on with a 1-second gap. If re-enabling succeeds the transfer
+        /// restarts from block 0; if it fails, the timer is armed again for the next try. Past
+        /// Common.MAX_RETRY, the retry/cancel box is shown.
         /// </summary>
         private async void timersendsuccessnoresponse_Tick(object sender, EventArgs e)
         {
@@ -1041,9 +1041,14 @@ namespace AtherisCustomerFWU
                             backgroundWorkerSelInitPKT.RunWorkerAsync();
                         }
                     }
+                    else
+                    {
+                        timersendsuccessnoresponse.Start();
+                    }
                 }
                 catch (Exception err)
                 {
+                    timersendsuccessnoresponse.Start();
                 }
             }
             else
@@ -1091,8 +1096,7 @@ namespace AtherisCustomerFWU
                             case eState.STATE_SEL_INITPKT:
                                 // A reply arrived, so the no-response timer is stopped before the
                                 // next step arms it again.
-                                timersendsuccessnoresponse.Enabled = false;
-                                timersendsuccessnoresponse.Stop();
+                                SetNoResponseTimer(false);
                                 // Bytes 2..5 of the reply are read as a host-order UInt32, and
                                 // bytes 6..9 give the block size, so a success reply must be at
                                 // least 10 bytes long.
@@ -1139,8 +1143,7 @@ namespace AtherisCustomerFWU
 
                                 break;
                             case eState.STATE_SEL_FWDATA:
-                                timersendsuccessnoresponse.Enabled = false;
-                                timersendsuccessnoresponse.Stop();
+                                SetNoResponseTimer(false);
                                 SelCRC32 = BitConverter.ToUInt32(input, 2);
                                 // For the application part, an all-ones value sends the select
                                 // request again from block 0. Here the CRCs are not reset.
@@ -1177,8 +1180,7 @@ namespace AtherisCustomerFWU
                                 break;
 
                             case eState.STATE_SEND_INITPKT:
-                                timersendsuccessnoresponse.Enabled = false;
-                                timersendsuccessnoresponse.Stop();
+                                SetNoResponseTimer(false);
                                 // The reply to a block header: the block's bytes follow. The reply
                                 // to the execute: on to the application image.
                                 if (curpktno < initpkttotal)
@@ -1199,8 +1201,7 @@ namespace AtherisCustomerFWU
 
                                 break;
                             case eState.STATE_SEND_FWDATA:
-                                timersendsuccessnoresponse.Enabled = false;
-                                timersendsuccessnoresponse.Stop();
+                                SetNoResponseTimer(false);
                                 // The reply to a block header: the block's bytes follow. The reply
                                 // to the execute of the image: the mouse restarts with it, and the
                                 // version is read back once it is connected again.
@@ -1354,9 +1355,10 @@ namespace AtherisCustomerFWU
                             {
                                 for (int i = 0; i < devices.Count; i++)
                                 {
-                                    deviceId = devices[i].Id;
+                                    deviceId = devices[i].Id.ToUpper();
                                     // A device matches only when its Id contains both the stored
-                                    // VID and PID.
+                                    // VID and PID; Windows writes their hex digits in lower case,
+                                    // so the Id is upper-cased first, as the package's are.
                                     if (deviceId.Contains(Common.updateInfo.GetMouseVID()) && deviceId.Contains(Common.updateInfo.GetMousePID()))
                                     {
                                         // The MAC is the 12 characters just before the first '#'
@@ -1374,7 +1376,9 @@ namespace AtherisCustomerFWU
                                             {
                                                 // The first characteristic with each UUID is taken.
                                                 // If none is found, the field stays null as set
-                                                // above.
+                                                // above. The version reply comes on the new read
+                                                // characteristic, so it gets the handler and its
+                                                // notifications are switched on.
                                                 IReadOnlyList<GattCharacteristic> wrCharacteristics = Common.Service.GetCharacteristics(Common.razerwrCharacteristicguid);
                                                 if (wrCharacteristics.Count > 0)
                                                 {
@@ -1384,6 +1388,8 @@ namespace AtherisCustomerFWU
                                                 if (rdCharacteristics.Count > 0)
                                                 {
                                                     Common.rdCharacteristic = rdCharacteristics[0];
+                                                    Common.rdCharacteristic.ValueChanged += RdCharacteristic_ValueChanged;
+                                                    await Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify);
                                                 }
                                             }
                                             catch (Exception)

@@ -8,6 +8,9 @@
 //   Version=1.2.0    its firmware version
 //   Dfu=1            its DFU service is shown, at Address + 1 (0: not shown)
 //   CorruptBlock=-1  index of the image block that arrives damaged, as over a bad radio link
+//   PowerOff=-1      index of the control write of an update, counted from the select of the init
+//                    packet, that the mouse takes and then is switched off: it sends no reply
+//                    and its DFU service is gone (Dfu=0)
 //
 // Vendor service: the client writes 8 bytes, byte 5 = 0x81, on the write characteristic; the
 // mouse answers on the read characteristic with bytes 0..2 = version and byte 7 = 0x02.
@@ -46,7 +49,7 @@ namespace Windows.Devices.Bluetooth
         static readonly Guid DfuPacket = new Guid("8ec90002-f315-4f60-9fb8-838830daea50");
         static readonly object dfuLock = new object();
         static readonly List<byte>[] received = { null, new List<byte>(), new List<byte>() };
-        static int part = 1, imageBlocks;
+        static int part = 1, imageBlocks, controlWrites;
         static List<byte> block;
         static int blockLength;
 
@@ -96,7 +99,7 @@ namespace Windows.Devices.Bluetooth
 
         internal static GattCommunicationStatus Write(GattCharacteristic characteristic, byte[] data)
         {
-            if (!ServiceIds(characteristic.Service.Uuid).Any())
+            if (!characteristic.Reachable())
                 return GattCommunicationStatus.Unreachable;
             if (characteristic.Uuid == VendorWrite && data.Length == 8 && data[5] == 0x81)
             {
@@ -114,7 +117,11 @@ namespace Windows.Devices.Bluetooth
             }
             else if (characteristic.Uuid == DfuControl)
             {
-                characteristic.Notify(Control(data));
+                byte[] reply = Control(data);
+                if (controlWrites++.ToString() == Setting("PowerOff"))
+                    Save("Dfu", "0");
+                else
+                    characteristic.Notify(reply);
             }
             return GattCommunicationStatus.Success;
         }
@@ -129,7 +136,10 @@ namespace Windows.Devices.Bluetooth
                     case 0x06:
                         part = command[1];
                         if (part == 1)
+                        {
                             received[1].Clear();
+                            controlWrites = 0;
+                        }
                         received[2].Clear();
                         imageBlocks = 0;
                         block = null;

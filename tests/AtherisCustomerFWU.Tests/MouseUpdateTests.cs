@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,6 +27,35 @@ namespace AtherisCustomerFWU.Tests
         }
 
         [Fact]
+        public void Update_OfAPackageOfWholeBlocks_SendsEveryBlockInFull()
+        {
+            var device = StandIn.Setup(StandIn.PairedMouse);
+            byte[] init = new byte[256], image = new byte[2 * 4096];
+            new System.Random(1).NextBytes(image);
+            init[0] = 1;
+            Common.resfile = StandIn.Package(new Dictionary<string, object>
+            {
+                { "InitPKTData", init }, { "InitPKTDataLen", "256" }, { "FWPKTData", image }, { "FWPKTDataLen", "8192" },
+            });
+            try
+            {
+                Common.updateInfo = new UpdateInfo();
+                StandIn.ConnectDfu(device);
+                using (var page = StandIn.Show(new MouseUpdate(device)))
+                {
+                    StandIn.Find<Button>(page, "buttonUpdate").PerformClick();
+                    Assert.True(StandIn.PumpUntil(() => Common.reconnect, 30));
+                    Assert.Equal(init, File.ReadAllBytes(Path.Combine(StandIn.Folder, "received-init.bin")));
+                    Assert.Equal(image, File.ReadAllBytes(Path.Combine(StandIn.Folder, "received-image.bin")));
+                }
+            }
+            finally
+            {
+                Common.updateInfo = null;
+            }
+        }
+
+        [Fact]
         public void Update_WhenTheDeviceReportsAnotherCrc_RetriesThenAsksToRetryOrCancel()
         {
             var device = StandIn.Setup(StandIn.PairedMouse.Replace("CorruptBlock=-1", "CorruptBlock=1"));
@@ -42,10 +72,35 @@ namespace AtherisCustomerFWU.Tests
             }
         }
 
+        /// <summary>
+        /// The mouse answers no more: the no-response timer tries again every 10 s, and past the
+        /// retries the page asks to retry or cancel.
+        /// </summary>
         [Fact]
-        public void AfterTheReconnect_TheNewVersionShowsTheUpdateSucceeded_AndNextLeadsToTheSummary()
+        public void Update_WhenTheMouseIsSwitchedOffDuringIt_TriesAgainOnTheTimer_ThenAsksToRetryOrCancel()
         {
-            MouseUpdate page = ReconnectedPage("1.3.0");
+            var device = StandIn.Setup(StandIn.PairedMouse + "PowerOff=2\n");
+            StandIn.ConnectDfu(device);
+            using (var page = StandIn.Show(new MouseUpdate(device)))
+            using (StandIn.DismissMessageBoxes(page))
+            {
+                StandIn.Find<Button>(page, "buttonUpdate").PerformClick();
+                Assert.True(StandIn.PumpUntil(() => StandIn.Find<Label>(page, "labelUpdateInfor").Text == ResourceStr.updatefail, 70));
+                Assert.True(StandIn.Find<Button>(page, "buttonCancel").Enabled);
+                Assert.False(Common.reconnect);
+            }
+        }
+
+        /// <summary>
+        /// A service that was closed meanwhile makes the version request throw; the page then finds
+        /// the mouse's service again and reads the version from it.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AfterTheReconnect_TheNewVersionShowsTheUpdateSucceeded_AndNextLeadsToTheSummary(bool serviceClosed)
+        {
+            MouseUpdate page = ReconnectedPage("1.3.0", serviceClosed);
             var button = StandIn.Find<Button>(page, "buttonUpdate");
             Assert.True(StandIn.PumpUntil(() => button.Text == ResourceStr.next, 15));
             Assert.True(Common.MousePass);
@@ -67,12 +122,14 @@ namespace AtherisCustomerFWU.Tests
             page.Dispose();
         }
 
-        static MouseUpdate ReconnectedPage(string version)
+        static MouseUpdate ReconnectedPage(string version, bool serviceClosed = false)
         {
             var device = StandIn.Setup(StandIn.PairedMouse.Replace("Version=1.2.0", "Version=" + version));
             Common.reconnect = true;
             using (var pairing = StandIn.Show(new ConectAtherisMS(device)))
                 Assert.True(StandIn.PumpUntil(() => Common.mouseconn, 15));
+            if (serviceClosed)
+                Common.Service.Dispose();
             return StandIn.Show(new MouseUpdate(device));
         }
 
