@@ -1000,10 +1000,7 @@ namespace AtherisCustomerFWU
         /// </summary>
         private void SetNoResponseTimer(bool enabled)
         {
-            if (InvokeRequired)
-                Invoke((MethodInvoker)(() => timersendsuccessnoresponse.Enabled = enabled));
-            else
-                timersendsuccessnoresponse.Enabled = enabled;
+            Common.OnUIThread(this, () => timersendsuccessnoresponse.Enabled = enabled);
         }
 
         /// <summary>
