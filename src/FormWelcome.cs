@@ -393,7 +393,7 @@ namespace AtherisCustomerFWU {
 
 		private void buttonCancel_Click(object sender, EventArgs e) {
 			buttonCancel.BackgroundImage = global::AtherisCustomerFWU.Properties.Resources.button_cancel_clicked;
-			Common.ResotreSleep();
+			Common.RestoreSleep();
 			Application.Exit();
 		}
 

@@ -797,7 +797,7 @@ namespace AtherisCustomerFWU
                         }
                         else
                         {
-                            Common.SetControlVisiable(labelUpdateSucess,true);
+                            Common.SetControlVisible(labelUpdateSucess,true);
                             Common.SetCtrText(labelUpdateSucess, ResourceStr.updatesuccessful, Common.greendarktheme);
 
                             if (Common.updateInfo.GetMousePID() == "0F2D")
@@ -843,9 +843,9 @@ namespace AtherisCustomerFWU
                             }
                             else
                             {
-                                Common.SetControlVisiable(rtbNotereset, false);
+                                Common.SetControlVisible(rtbNotereset, false);
                             }
-                            Common.SetControlVisiable(labelCurFWver, false);
+                            Common.SetControlVisible(labelCurFWver, false);
                             
                             if (Common.updateInfo.GetDockPID() == "0249")
                             {

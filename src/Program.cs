@@ -25,7 +25,7 @@ namespace AtherisCustomerFWU
             }
             Application.Run(new FormWelcome(device, ossupport, havebt, bton, supportble));
             RunPages(device);
-            Common.ResotreSleep();
+            Common.RestoreSleep();
         }
 
         /// <summary>

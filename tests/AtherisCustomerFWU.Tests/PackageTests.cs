@@ -49,7 +49,7 @@ namespace AtherisCustomerFWU.Tests
         }
 
         [Fact]
-        public void RC_QEURY_ParsesA32ByteReport()
+        public void RC_QUERY_ParsesA32ByteReport()
         {
             byte[] report = new byte[32];
             report[0] = 0x05;
@@ -64,7 +64,7 @@ namespace AtherisCustomerFWU.Tests
             report[27] = 9;
             report[30] = 0x5A;
             report[31] = 0x03;
-            var query = new RC_QEURY(report);
+            var query = new RC_QUERY(report);
             Assert.Equal(5, query.RC);
             Assert.Equal(0x1E, query.Len);
             Assert.Equal(1, query.Spec.DFU);

@@ -3,13 +3,13 @@ using System.Runtime.InteropServices;
 namespace AtherisCustomerFWU
 {
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    public class RC_QEURY
+    public class RC_QUERY
     {
         public byte RC;
         public byte Len;
         public SPEC Spec;
 
-        public RC_QEURY()
+        public RC_QUERY()
         {
             Reset();
         }
@@ -18,7 +18,7 @@ namespace AtherisCustomerFWU
         /// buf needs at least 32 bytes, since the highest index read is 8 + 23 = 31. A shorter
         /// buffer throws IndexOutOfRangeException.
         /// </summary>
-        public RC_QEURY(byte[] buf)
+        public RC_QUERY(byte[] buf)
         {
             RC = buf[0];
             Len = buf[1];
