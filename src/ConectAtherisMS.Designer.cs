@@ -39,8 +39,8 @@ namespace AtherisCustomerFWU
             this.labelHeader.Size = new System.Drawing.Size(356, 24);
             this.labelHeader.TabIndex = 4;
             this.labelHeader.Text = "IXTELIN TURRET FIRMWARE UPDATER";
-            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // labelswitchtobt
             // 
@@ -53,8 +53,8 @@ namespace AtherisCustomerFWU
             this.labelswitchtobt.TabIndex = 5;
             this.labelswitchtobt.Text = "label1";
             this.labelswitchtobt.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.labelswitchtobt.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelswitchtobt.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelswitchtobt.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.labelswitchtobt.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // labelPairAtheris
             // 
@@ -67,8 +67,8 @@ namespace AtherisCustomerFWU
             this.labelPairAtheris.TabIndex = 7;
             this.labelPairAtheris.Text = "label1";
             this.labelPairAtheris.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.labelPairAtheris.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelPairAtheris.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelPairAtheris.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.labelPairAtheris.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // backgroundWorkerCheckMSconn
             // 
@@ -132,8 +132,8 @@ namespace AtherisCustomerFWU
             this.linkLabelopenbtsetting.Text = "linkLabel1";
             this.linkLabelopenbtsetting.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.linkLabelopenbtsetting.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelopenbtsetting_LinkClicked);
-            this.linkLabelopenbtsetting.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.linkLabelopenbtsetting.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.linkLabelopenbtsetting.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.linkLabelopenbtsetting.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // buttonNext
             // 
@@ -158,13 +158,13 @@ namespace AtherisCustomerFWU
             this.buttonNext.TabStop = false;
             this.buttonNext.Text = "NEXT";
             this.buttonNext.UseVisualStyleBackColor = false;
-            this.buttonNext.Click += new System.EventHandler(this.buttonUpdate_Click);
+            this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
             this.buttonNext.Enter += new System.EventHandler(this.buttonNext_Enter);
             this.buttonNext.Leave += new System.EventHandler(this.buttonNext_Leave);
             this.buttonNext.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonNext_MouseDown);
-            this.buttonNext.MouseEnter += new System.EventHandler(this.buttonUpdate_MouseEnter);
-            this.buttonNext.MouseLeave += new System.EventHandler(this.buttonUpdate_MouseLeave);
-            this.buttonNext.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonNext.MouseEnter += new System.EventHandler(this.buttonNext_MouseEnter);
+            this.buttonNext.MouseLeave += new System.EventHandler(this.buttonNext_MouseLeave);
+            this.buttonNext.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // buttonCancel
             // 
@@ -193,7 +193,7 @@ namespace AtherisCustomerFWU
             this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonCancel_MouseDown);
             this.buttonCancel.MouseEnter += new System.EventHandler(this.buttonCancel_MouseEnter);
             this.buttonCancel.MouseLeave += new System.EventHandler(this.buttonCancel_MouseLeave);
-            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // ConectAtherisMS
             // 
@@ -218,10 +218,10 @@ namespace AtherisCustomerFWU
             this.Name = "ConectAtherisMS";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ConectAtherisMS_FormClosed);
-            this.Load += new System.EventHandler(this.ConectDFUMS_Load);
+            this.Load += new System.EventHandler(this.ConectAtherisMS_Load);
             this.Shown += new System.EventHandler(this.ConectAtherisMS_Shown);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

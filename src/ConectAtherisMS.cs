@@ -25,7 +25,7 @@ namespace AtherisCustomerFWU
 
 
 
-        private void ConectDFUMS_Load(object sender, EventArgs e)
+        private void ConectAtherisMS_Load(object sender, EventArgs e)
         {
             DoubleBuffered = true;
             SetStyle(ControlStyles.UserPaint, true);
@@ -201,7 +201,7 @@ namespace AtherisCustomerFWU
             }
             Close();
         }
-        private void buttonUpdate_Click(object sender, EventArgs e)
+        private void buttonNext_Click(object sender, EventArgs e)
         {
             buttonNext.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_update_click;
             // In reconnect mode Next goes straight to the mouse update. Otherwise it moves on to
@@ -224,11 +224,11 @@ namespace AtherisCustomerFWU
         {
             buttonCancel.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_cancel_normal;
         }
-        private void buttonUpdate_MouseEnter(object sender, EventArgs e)
+        private void buttonNext_MouseEnter(object sender, EventArgs e)
         {
             buttonNext.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_update_hover;
         }
-        private void buttonUpdate_MouseLeave(object sender, EventArgs e)
+        private void buttonNext_MouseLeave(object sender, EventArgs e)
         {
             buttonNext.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_update_normal;
         }
@@ -237,13 +237,13 @@ namespace AtherisCustomerFWU
         /// The form has no border, so labels, buttons and the form itself share these handlers for
         /// dragging. The point is in the pressed control's coordinates.
         /// </summary>
-        private void labeltargetver_MouseDown(object sender, MouseEventArgs e)
+        private void ConectAtherisMS_MouseDown(object sender, MouseEventArgs e)
         {
             Trace.WriteLine(string.Format("MouseDown at: {0},{1}.", e.X, e.Y));
             lastPoint = new Point(e.X, e.Y);
         }
 
-        private void labeltargetver_MouseMove(object sender, MouseEventArgs e)
+        private void ConectAtherisMS_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -444,13 +444,13 @@ namespace AtherisCustomerFWU
         /// </summary>
         private void buttonCancel_MouseDown(object sender, MouseEventArgs e)
         {
-            labeltargetver_MouseDown(sender, e);
+            ConectAtherisMS_MouseDown(sender, e);
             buttonCancel.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_cancel_clicked;
         }
 
         private void buttonNext_MouseDown(object sender, MouseEventArgs e)
         {
-            labeltargetver_MouseDown(sender, e);
+            ConectAtherisMS_MouseDown(sender, e);
             buttonNext.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_update_click;
         }
         private void buttonCancel_Enter(object sender, EventArgs e)

@@ -39,8 +39,8 @@ namespace AtherisCustomerFWU
             this.labelHeader.Size = new System.Drawing.Size(356, 24);
             this.labelHeader.TabIndex = 4;
             this.labelHeader.Text = "IXTELIN TURRET FIRMWARE UPDATER";
-            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelpoweroffms
             // 
@@ -53,8 +53,8 @@ namespace AtherisCustomerFWU
             this.labelpoweroffms.TabIndex = 5;
             this.labelpoweroffms.Text = "label1";
             this.labelpoweroffms.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.labelpoweroffms.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelpoweroffms.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelpoweroffms.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelpoweroffms.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelenterdfu
             // 
@@ -66,8 +66,8 @@ namespace AtherisCustomerFWU
             this.labelenterdfu.Size = new System.Drawing.Size(379, 40);
             this.labelenterdfu.TabIndex = 6;
             this.labelenterdfu.Text = "label1";
-            this.labelenterdfu.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelenterdfu.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelenterdfu.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelenterdfu.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labeluntillblink
             // 
@@ -79,8 +79,8 @@ namespace AtherisCustomerFWU
             this.labeluntillblink.Size = new System.Drawing.Size(379, 26);
             this.labeluntillblink.TabIndex = 7;
             this.labeluntillblink.Text = "label1";
-            this.labeluntillblink.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labeluntillblink.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labeluntillblink.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labeluntillblink.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labeltargetver
             // 
@@ -94,8 +94,8 @@ namespace AtherisCustomerFWU
             this.labeltargetver.TabIndex = 29;
             this.labeltargetver.Text = "Latest Version:";
             this.labeltargetver.Visible = false;
-            this.labeltargetver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labeltargetver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labeltargetver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labeltargetver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelCurFWver
             // 
@@ -109,8 +109,8 @@ namespace AtherisCustomerFWU
             this.labelCurFWver.TabIndex = 28;
             this.labelCurFWver.Text = "Mouse Version:";
             this.labelCurFWver.Visible = false;
-            this.labelCurFWver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelCurFWver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelCurFWver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelCurFWver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelwithin2min
             // 
@@ -122,8 +122,8 @@ namespace AtherisCustomerFWU
             this.labelwithin2min.Size = new System.Drawing.Size(379, 26);
             this.labelwithin2min.TabIndex = 30;
             this.labelwithin2min.Text = "label1";
-            this.labelwithin2min.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelwithin2min.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelwithin2min.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelwithin2min.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // backgroundWorkerCheckconnectdfu
             // 
@@ -153,13 +153,13 @@ namespace AtherisCustomerFWU
             this.buttonNext.TabStop = false;
             this.buttonNext.Text = "NEXT";
             this.buttonNext.UseVisualStyleBackColor = false;
-            this.buttonNext.Click += new System.EventHandler(this.buttonUpdate_Click);
+            this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
             this.buttonNext.Enter += new System.EventHandler(this.buttonNext_Enter);
             this.buttonNext.Leave += new System.EventHandler(this.buttonNext_Leave);
             this.buttonNext.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonNext_MouseDown);
-            this.buttonNext.MouseEnter += new System.EventHandler(this.buttonUpdate_MouseEnter);
-            this.buttonNext.MouseLeave += new System.EventHandler(this.buttonUpdate_MouseLeave);
-            this.buttonNext.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonNext.MouseEnter += new System.EventHandler(this.buttonNext_MouseEnter);
+            this.buttonNext.MouseLeave += new System.EventHandler(this.buttonNext_MouseLeave);
+            this.buttonNext.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // buttonCancel
             // 
@@ -188,7 +188,7 @@ namespace AtherisCustomerFWU
             this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonCancel_MouseDown);
             this.buttonCancel.MouseEnter += new System.EventHandler(this.buttonCancel_MouseEnter);
             this.buttonCancel.MouseLeave += new System.EventHandler(this.buttonCancel_MouseLeave);
-            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // ConectDFUMS
             // 
@@ -216,8 +216,8 @@ namespace AtherisCustomerFWU
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ConectDFUMS_FormClosed);
             this.Load += new System.EventHandler(this.ConectDFUMS_Load);
             this.Shown += new System.EventHandler(this.ConectDFUMS_Shown);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -161,7 +161,7 @@ namespace AtherisCustomerFWU
             Common.CloseWinForm(this);
         }
 
-        private void buttonUpdate_Click(object sender, EventArgs e)
+        private void buttonNext_Click(object sender, EventArgs e)
         {
             // Goes to AddDfuMS when the last scan found no service, otherwise straight to
             // MouseUpdate.
@@ -190,12 +190,12 @@ namespace AtherisCustomerFWU
             buttonCancel.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_cancel_normal;
         }
 
-        private void buttonUpdate_MouseEnter(object sender, EventArgs e)
+        private void buttonNext_MouseEnter(object sender, EventArgs e)
         {
             buttonNext.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_update_hover;
         }
 
-        private void buttonUpdate_MouseLeave(object sender, EventArgs e)
+        private void buttonNext_MouseLeave(object sender, EventArgs e)
         {
             buttonNext.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_update_normal;
         }
@@ -204,13 +204,13 @@ namespace AtherisCustomerFWU
         /// The form has no border, so the form, labels and buttons all share these handlers to drag
         /// the window.
         /// </summary>
-        private void labeltargetver_MouseDown(object sender, MouseEventArgs e)
+        private void ConectDFUMS_MouseDown(object sender, MouseEventArgs e)
         {
             System.Diagnostics.Trace.WriteLine(string.Format("MouseDown at: {0},{1}.", e.X, e.Y));
             lastPoint = new Point(e.X, e.Y);
         }
 
-        private void labeltargetver_MouseMove(object sender, MouseEventArgs e)
+        private void ConectDFUMS_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -394,13 +394,13 @@ namespace AtherisCustomerFWU
         private void buttonCancel_MouseDown(object sender, MouseEventArgs e)
         {
             // Forwarding lets a drag start on a button too.
-            labeltargetver_MouseDown(sender, e);
+            ConectDFUMS_MouseDown(sender, e);
             buttonCancel.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_cancel_clicked;
         }
 
         private void buttonNext_MouseDown(object sender, MouseEventArgs e)
         {
-            labeltargetver_MouseDown(sender, e);
+            ConectDFUMS_MouseDown(sender, e);
             buttonNext.BackgroundImage = AtherisCustomerFWU.Properties.Resources.button_update_click;
         }
 

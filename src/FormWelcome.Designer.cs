@@ -51,8 +51,8 @@ namespace AtherisCustomerFWU
             this.labelNote4.Size = new System.Drawing.Size(681, 20);
             this.labelNote4.TabIndex = 28;
             this.labelNote4.Text = "label1";
-            this.labelNote4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelNote4.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelNote4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelNote4.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelNote3
             // 
@@ -63,8 +63,8 @@ namespace AtherisCustomerFWU
             this.labelNote3.Size = new System.Drawing.Size(681, 20);
             this.labelNote3.TabIndex = 27;
             this.labelNote3.Text = "label1";
-            this.labelNote3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelNote3.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelNote3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelNote3.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelNote2
             // 
@@ -75,8 +75,8 @@ namespace AtherisCustomerFWU
             this.labelNote2.Size = new System.Drawing.Size(681, 20);
             this.labelNote2.TabIndex = 26;
             this.labelNote2.Text = "label1";
-            this.labelNote2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelNote2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelNote2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelNote2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelPleaseNote
             // 
@@ -87,8 +87,8 @@ namespace AtherisCustomerFWU
             this.labelPleaseNote.Size = new System.Drawing.Size(681, 20);
             this.labelPleaseNote.TabIndex = 25;
             this.labelPleaseNote.Text = "label1";
-            this.labelPleaseNote.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelPleaseNote.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelPleaseNote.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelPleaseNote.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelWelcomeMSG1
             // 
@@ -99,8 +99,8 @@ namespace AtherisCustomerFWU
             this.labelWelcomeMSG1.Size = new System.Drawing.Size(681, 20);
             this.labelWelcomeMSG1.TabIndex = 23;
             this.labelWelcomeMSG1.Text = "label1";
-            this.labelWelcomeMSG1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelWelcomeMSG1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelWelcomeMSG1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelWelcomeMSG1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelHeader
             // 
@@ -113,8 +113,8 @@ namespace AtherisCustomerFWU
             this.labelHeader.Size = new System.Drawing.Size(356, 24);
             this.labelHeader.TabIndex = 22;
             this.labelHeader.Text = "IXTELIN TURRET FIRMWARE UPDATER";
-            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // backgroundWorkerCheckBT
             // 
@@ -152,7 +152,7 @@ namespace AtherisCustomerFWU
             this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonCancel_MouseDown);
             this.buttonCancel.MouseEnter += new System.EventHandler(this.buttonCancel_MouseEnter);
             this.buttonCancel.MouseLeave += new System.EventHandler(this.buttonCancel_MouseLeave);
-            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // buttonNext
             // 
@@ -198,8 +198,8 @@ namespace AtherisCustomerFWU
             this.linkLabelNote1.TabStop = true;
             this.linkLabelNote1.Text = "linkLabel1";
             this.linkLabelNote1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelNote1_LinkClicked);
-            this.linkLabelNote1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.linkLabelNote1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.linkLabelNote1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.linkLabelNote1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // FormWelcome
             // 
@@ -225,10 +225,10 @@ namespace AtherisCustomerFWU
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "FormWelcome";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormWelcome_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.FormWelcome_Load);
             this.Shown += new System.EventHandler(this.FormWelcome_Shown);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -34,7 +34,7 @@ namespace AtherisCustomerFWU {
 			InitializeComponent();
 		}
 
-		private void Form1_Load(object sender, EventArgs e) {
+		private void FormWelcome_Load(object sender, EventArgs e) {
 			DoubleBuffered = true;
 			this.SetStyle(ControlStyles.UserPaint, true);
 			this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
@@ -324,7 +324,7 @@ namespace AtherisCustomerFWU {
 		/// The form has no border. Labels and buttons share these handlers so the window can be
 		/// dragged from them. lastPoint is in the pressed control's coordinates.
 		/// </summary>
-		private void buttonStart_MouseDown(object sender, MouseEventArgs e) {
+		private void FormWelcome_MouseDown(object sender, MouseEventArgs e) {
 			Trace.WriteLine(string.Format("MouseDown at: {0},{1}.", e.X, e.Y));
 			lastPoint = new Point(e.X, e.Y);
 		}
@@ -333,7 +333,7 @@ namespace AtherisCustomerFWU {
 		/// Applies the pointer's move since the press to the form position while the left button is
 		/// held.
 		/// </summary>
-		private void buttonStart_MouseMove(object sender, MouseEventArgs e) {
+		private void FormWelcome_MouseMove(object sender, MouseEventArgs e) {
 			if (e.Button == MouseButtons.Left) {
 				this.Left += e.X - lastPoint.X;
 				this.Top += e.Y - lastPoint.Y;
@@ -440,7 +440,7 @@ namespace AtherisCustomerFWU {
 		}
 
 		private void buttonCancel_MouseDown(object sender, MouseEventArgs e) {
-			buttonStart_MouseDown(sender, e);
+			FormWelcome_MouseDown(sender, e);
 			buttonCancel.BackgroundImage = global::AtherisCustomerFWU.Properties.Resources.button_cancel_clicked;
 		}
 
@@ -448,12 +448,12 @@ namespace AtherisCustomerFWU {
 		/// Records the drag origin as well as showing the pressed image.
 		/// </summary>
 		private void buttonNext_MouseDown(object sender, MouseEventArgs e) {
-			buttonStart_MouseDown(sender, e);
+			FormWelcome_MouseDown(sender, e);
 			buttonNext.BackgroundImage = global::AtherisCustomerFWU.Properties.Resources.button_update_click;
 		}
 
 		private void buttonNext_MouseMove(object sender, MouseEventArgs e) {
-			buttonStart_MouseMove(sender, e);
+			FormWelcome_MouseMove(sender, e);
 		}
 	}
 }

@@ -36,8 +36,8 @@ namespace AtherisCustomerFWU
             this.labelHeader.Size = new System.Drawing.Size(356, 24);
             this.labelHeader.TabIndex = 4;
             this.labelHeader.Text = "IXTELIN TURRET FIRMWARE UPDATER";
-            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseDown);
+            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseMove);
             // 
             // labelpreviouslyconnected
             // 
@@ -50,8 +50,8 @@ namespace AtherisCustomerFWU
             this.labelpreviouslyconnected.TabIndex = 5;
             this.labelpreviouslyconnected.Text = resources.GetString("labelpreviouslyconnected.Text");
             this.labelpreviouslyconnected.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.labelpreviouslyconnected.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelpreviouslyconnected.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelpreviouslyconnected.MouseDown += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseDown);
+            this.labelpreviouslyconnected.MouseMove += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseMove);
             // 
             // labelremovedevicefromapp
             // 
@@ -105,13 +105,13 @@ namespace AtherisCustomerFWU
             this.buttonNext.TabStop = false;
             this.buttonNext.Text = "NEXT";
             this.buttonNext.UseVisualStyleBackColor = false;
-            this.buttonNext.Click += new System.EventHandler(this.buttonUpdate_Click);
+            this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
             this.buttonNext.Enter += new System.EventHandler(this.buttonNext_Enter);
             this.buttonNext.Leave += new System.EventHandler(this.buttonNext_Leave);
             this.buttonNext.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonNext_MouseDown);
-            this.buttonNext.MouseEnter += new System.EventHandler(this.buttonUpdate_MouseEnter);
-            this.buttonNext.MouseLeave += new System.EventHandler(this.buttonUpdate_MouseLeave);
-            this.buttonNext.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonNext.MouseEnter += new System.EventHandler(this.buttonNext_MouseEnter);
+            this.buttonNext.MouseLeave += new System.EventHandler(this.buttonNext_MouseLeave);
+            this.buttonNext.MouseMove += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseMove);
             // 
             // buttonCancel
             // 
@@ -140,7 +140,7 @@ namespace AtherisCustomerFWU
             this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonCancel_MouseDown);
             this.buttonCancel.MouseEnter += new System.EventHandler(this.buttonCancel_MouseEnter);
             this.buttonCancel.MouseLeave += new System.EventHandler(this.buttonCancel_MouseLeave);
-            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseMove);
             // 
             // labelremovedevice
             // 
@@ -175,10 +175,10 @@ namespace AtherisCustomerFWU
             this.Name = "RemoveDevice";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "ConectDFUMS";
-            this.Load += new System.EventHandler(this.ConectDFUMS_Load);
-            this.Shown += new System.EventHandler(this.ConectDFUMS_Shown);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.Load += new System.EventHandler(this.RemoveDevice_Load);
+            this.Shown += new System.EventHandler(this.RemoveDevice_Shown);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.RemoveDevice_MouseMove);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -43,7 +43,7 @@ namespace AtherisCustomerFWU
         }
 
 
-        private void ConectDFUMS_Load(object sender, EventArgs e)
+        private void RemoveDevice_Load(object sender, EventArgs e)
         {
             this.DoubleBuffered = true;
             this.SetStyle(ControlStyles.UserPaint, true);
@@ -87,7 +87,7 @@ namespace AtherisCustomerFWU
             Common.NextPage = PageIndex.FormSummary;
             Common.CloseWinForm(this);                   
         }
-        private async void buttonUpdate_Click(object sender, EventArgs e)
+        private async void buttonNext_Click(object sender, EventArgs e)
         {
             // The Next button stays disabled during the asynchronous scan, so the user cannot
             // start a second search at the same time.
@@ -229,12 +229,12 @@ namespace AtherisCustomerFWU
             buttonCancel.BackgroundImage = Properties.Resources.button_cancel_normal;
         }
 
-        private void buttonUpdate_MouseEnter(object sender, EventArgs e)
+        private void buttonNext_MouseEnter(object sender, EventArgs e)
         {
             buttonNext.BackgroundImage = Properties.Resources.button_update_hover;
         }
 
-        private void buttonUpdate_MouseLeave(object sender, EventArgs e)
+        private void buttonNext_MouseLeave(object sender, EventArgs e)
         {
             buttonNext.BackgroundImage = Properties.Resources.button_update_normal;
         }
@@ -244,13 +244,13 @@ namespace AtherisCustomerFWU
         /// by that offset. The buttons and labels share this handler, so the window can be dragged
         /// from them too.
         /// </summary>
-        private void labeltargetver_MouseDown(object sender, MouseEventArgs e)
+        private void RemoveDevice_MouseDown(object sender, MouseEventArgs e)
         {
             System.Diagnostics.Trace.WriteLine(string.Format("MouseDown at: {0},{1}.", e.X, e.Y));
             this.lastPoint = new Point(e.X, e.Y);
         }
 
-        private void labeltargetver_MouseMove(object sender, MouseEventArgs e)
+        private void RemoveDevice_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -259,7 +259,7 @@ namespace AtherisCustomerFWU
             }
         }
 
-        private void ConectDFUMS_Shown(object sender, EventArgs e)
+        private void RemoveDevice_Shown(object sender, EventArgs e)
         {
             // Sets the default next page to Close when the form is shown. Closing the form any
             // other way then ends the wizard. Skip and Next overwrite this value.
@@ -297,13 +297,13 @@ namespace AtherisCustomerFWU
         }
         private void buttonCancel_MouseDown(object sender, MouseEventArgs e)
         {
-            labeltargetver_MouseDown(sender, e);
+            RemoveDevice_MouseDown(sender, e);
             buttonCancel.BackgroundImage = Properties.Resources.button_cancel_clicked;
         }
 
         private void buttonNext_MouseDown(object sender, MouseEventArgs e)
         {
-            labeltargetver_MouseDown(sender, e);
+            RemoveDevice_MouseDown(sender, e);
             buttonNext.BackgroundImage = Properties.Resources.button_update_click;
         }
         private void buttonCancel_Enter(object sender, EventArgs e)
