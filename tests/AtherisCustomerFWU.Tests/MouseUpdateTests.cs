@@ -15,11 +15,14 @@ namespace AtherisCustomerFWU.Tests
             StandIn.ConnectDfu(device);
             using (var page = StandIn.Show(new MouseUpdate(device)))
             {
+                // Found first: the page closes itself once the update is done.
+                var bar = StandIn.Find<CustomProgressBar.CustomProgressBar>(page, "progressBarupdate");
+                var percent = StandIn.Find<Label>(page, "labelUpdateprogress");
                 StandIn.Find<Button>(page, "buttonUpdate").PerformClick();
-                Assert.True(StandIn.PumpUntil(() => Common.reconnect, 30));
-                Assert.Equal(PageIndex.ConectAtherisMS, Common.NextPage);
-                Assert.Equal(100, StandIn.Find<CustomProgressBar.CustomProgressBar>(page, "progressBarupdate").Value);
-                Assert.Equal("100%", StandIn.Find<Label>(page, "labelUpdateprogress").Text);
+                Assert.True(StandIn.PumpUntil(() => Common.NextPage == PageIndex.ConectAtherisMS, 30));
+                Assert.True(Common.reconnect);
+                Assert.Equal(100, bar.Value);
+                Assert.Equal("100%", percent.Text);
                 Assert.Equal(File.ReadAllBytes(Common.GetFWFileName(true)), File.ReadAllBytes(Path.Combine(StandIn.Folder, "received-init.bin")));
                 Assert.Equal(File.ReadAllBytes(Common.GetFWFileName(false)), File.ReadAllBytes(Path.Combine(StandIn.Folder, "received-image.bin")));
                 Assert.Equal("1.3.0", StandIn.State("Version"));
