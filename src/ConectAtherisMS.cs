@@ -266,7 +266,7 @@ namespace AtherisCustomerFWU
         {
             if (Control.IsKeyLocked(Keys.CapsLock))
             {
-                keybd_event(vk_caps, 0x45, KEYEVENTF_EXTENDEDKEY | 0, UIntPtr.Zero);
+                keybd_event(vk_caps, 0x45, KEYEVENTF_EXTENDEDKEY, UIntPtr.Zero);
                 keybd_event(vk_caps, 0x45, KEYEVENTF_EXTENDEDKEY | KEYEVENTF_KEYUP, UIntPtr.Zero);
             }
         }
@@ -281,7 +281,7 @@ namespace AtherisCustomerFWU
             // Reset first, so a true value left over from an earlier page cannot end the loop
             // before this page's handshake succeeds.
             Common.mouseconn = false;
-            var pidstr = "";
+            var deviceId = "";
             // The loop polls every 100 ms until a successful handshake or until the page is closed.
             // An empty result just clears mouseconn and tries again.
             while (!backgroundWorkerCheckMSconn.CancellationPending)
@@ -289,13 +289,13 @@ namespace AtherisCustomerFWU
                 var razerdevices = Windows.Devices.Enumeration.DeviceInformation.FindAllAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattDeviceService.GetDeviceSelectorFromUuid(Common.razerserviceguid)).GetAwaiter().GetResult();
                 if (razerdevices.Count > 0)
                 {
-                    int spilitpos = 0;
+                    int index = 0;
                     foreach (var device in razerdevices)
                     {
-                        pidstr = device.Id;
+                        deviceId = device.Id;
                         // The Id is upper-cased before the match, so GetMousePID must return
                         // upper-case hex such as "0F36" for a device to be found.
-                        if (pidstr.ToUpper().Contains(Common.updateInfo.GetMousePID()))
+                        if (deviceId.ToUpper().Contains(Common.updateInfo.GetMousePID()))
                         {
                             // Only dock PID 0249 turns Caps Lock off once its device is found.
                             if (Common.updateInfo.GetDockPID() == "0249")
@@ -307,8 +307,8 @@ namespace AtherisCustomerFWU
                             // "...0000000000FF#..." gives 0xFF = 255, and 256 is stored. The Id
                             // must contain "PID" and then a '#' with at least 12 hex characters
                             // before it.
-                            spilitpos = pidstr.IndexOf('#', pidstr.ToUpper().IndexOf("PID")) - 12;
-                            Common.SetDFUMac(System.Convert.ToUInt64(pidstr.Substring(spilitpos, 12), 16) + 1);
+                            index = deviceId.IndexOf('#', deviceId.ToUpper().IndexOf("PID")) - 12;
+                            Common.SetDFUMac(Convert.ToUInt64(deviceId.Substring(index, 12), 16) + 1);
                             // Any service kept from an earlier pass or page is disposed before it
                             // is replaced, so at most one is held in Common.Service.
                             if (Common.Service != null)
@@ -321,24 +321,24 @@ namespace AtherisCustomerFWU
                             {
                                 try
                                 {
-                                    IReadOnlyList<Windows.Devices.Bluetooth.GenericAttributeProfile.GattCharacteristic> FirmwareCharacteristic = Common.Service.GetCharacteristics(Common.razerwrCharacteristicguid);
-                                    if (FirmwareCharacteristic.Count > 0)
+                                    IReadOnlyList<Windows.Devices.Bluetooth.GenericAttributeProfile.GattCharacteristic> wrCharacteristics = Common.Service.GetCharacteristics(Common.razerwrCharacteristicguid);
+                                    if (wrCharacteristics.Count > 0)
                                     {
-                                        Common.wrCharacteristic = FirmwareCharacteristic[0];
+                                        Common.wrCharacteristic = wrCharacteristics[0];
                                     }
-                                    IReadOnlyList<Windows.Devices.Bluetooth.GenericAttributeProfile.GattCharacteristic> razerrdCharacteristicguid = Common.Service.GetCharacteristics(Common.razerrdCharacteristicguid);
-                                    if (razerrdCharacteristicguid.Count > 0)
+                                    IReadOnlyList<Windows.Devices.Bluetooth.GenericAttributeProfile.GattCharacteristic> rdCharacteristics = Common.Service.GetCharacteristics(Common.razerrdCharacteristicguid);
+                                    if (rdCharacteristics.Count > 0)
                                     {
-                                        Common.rdCharacteristic = razerrdCharacteristicguid[0];
+                                        Common.rdCharacteristic = rdCharacteristics[0];
                                     }
 
                                     // Notifications are switched off and then back on, with a
                                     // one-second pause between the two writes. Only a Success
                                     // status on the Notify write counts as connected.
-                                    var v1 = Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.None).GetAwaiter().GetResult();
+                                    Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.None).GetAwaiter().GetResult();
                                     Thread.Sleep(1000);
-                                    var v2 = Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.Notify).GetAwaiter().GetResult();
-                                    if (v2 == Windows.Devices.Bluetooth.GenericAttributeProfile.GattCommunicationStatus.Success)
+                                    var status = Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(Windows.Devices.Bluetooth.GenericAttributeProfile.GattClientCharacteristicConfigurationDescriptorValue.Notify).GetAwaiter().GetResult();
+                                    if (status == Windows.Devices.Bluetooth.GenericAttributeProfile.GattCommunicationStatus.Success)
                                     {
                                         // The eight-byte command is sent with WriteWithResponse,
                                         // and only after notifications are on. Next is enabled and
@@ -388,9 +388,7 @@ namespace AtherisCustomerFWU
                     Common.mouseconn = false;
                 }
                
-                razerdevices = null;
                 Thread.Sleep(100);
-                razerdevices = null;
             }
         }
         private void linkLabelopenbtsetting_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -5,10 +5,7 @@ using Windows.Devices.Enumeration;
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using System.Security.Cryptography;
-using System.Security.Policy;
 
-using System.Runtime.InteropServices.WindowsRuntime;
 using System.Drawing;
 using static AtherisCustomerFWU.Common;
 
@@ -239,8 +236,8 @@ namespace AtherisCustomerFWU
                 Common.dfupktCharacteristic = null;
                 Common.DfuService = null;
                 Common.dfuctlCharacteristic = null;
-                System.Threading.Thread.Sleep(1000);
-                String aqsFilterSelector = "";
+                Thread.Sleep(1000);
+                String deviceId = "";
                 DeviceInformationCollection result;
                 result = DeviceInformation.FindAllAsync(GattDeviceService.GetDeviceSelectorFromUuid(Common.dfumadisonserviceguid)).GetAwaiter().GetResult();
                 // This scan's result: false until a service at the address is found, whatever an
@@ -248,19 +245,19 @@ namespace AtherisCustomerFWU
                 Common.dfuexist = false;
 
                 // Stays 0 when no service was found.
-                int indexindfuserviceender = 0;
+                int index = 0;
                 if (result.Count > 0)
                 {
                     for (int j = 0; j < result.Count; j++)
                     {
-                        aqsFilterSelector = result[j].Id;
+                        deviceId = result[j].Id;
                         // Takes the 12 characters just before the '#' that follows the braced UUID
                         // in the device Id. Example: with '#' at index 100, characters 88 to 99
                         // are read as the device address.
-                        indexindfuserviceender = aqsFilterSelector.IndexOf('#', aqsFilterSelector.IndexOf("{0000fe59-0000-1000-8000-00805f9b34fb}")) - 12;
+                        index = deviceId.IndexOf('#', deviceId.IndexOf(Common.dfumadisonserviceguid.ToString("B"))) - 12;
                         // The address is compared as a base-16 number, so upper- or lower-case hex
                         // digits in the Id match alike.
-                        if (GetDFUMac() == Convert.ToUInt64(aqsFilterSelector.Substring(indexindfuserviceender, 12), 16))
+                        if (GetDFUMac() == Convert.ToUInt64(deviceId.Substring(index, 12), 16))
                         {
                             // Set on an address match, before connecting, so a failed connection
                             // below still counts as found and the outer loop retries.
@@ -270,16 +267,16 @@ namespace AtherisCustomerFWU
                             {
                                 try
                                 {
-                                    var dfu_pkt_Characters = Common.DfuService.GetCharacteristics(Common.dfupktCharacteristicguid);
-                                    if (dfu_pkt_Characters.Count > 0)
+                                    var dfupktCharacteristics = Common.DfuService.GetCharacteristics(Common.dfupktCharacteristicguid);
+                                    if (dfupktCharacteristics.Count > 0)
                                     {
-                                        Common.dfupktCharacteristic = dfu_pkt_Characters[0];
+                                        Common.dfupktCharacteristic = dfupktCharacteristics[0];
                                     }
 
-                                    var dfu_ctl_Characters = Common.DfuService.GetCharacteristics(Common.dfuctlCharacteristicguid);
-                                    if (dfu_ctl_Characters.Count > 0)
+                                    var dfuctlCharacteristics = Common.DfuService.GetCharacteristics(Common.dfuctlCharacteristicguid);
+                                    if (dfuctlCharacteristics.Count > 0)
                                     {
-                                        Common.dfuctlCharacteristic = dfu_ctl_Characters[0];
+                                        Common.dfuctlCharacteristic = dfuctlCharacteristics[0];
                                     }
 
                                     // The descriptor is written to None first and then Notify;
@@ -338,8 +335,7 @@ namespace AtherisCustomerFWU
                 }
                 else
                 {
-                    System.Threading.Thread.Sleep(100);
-                    result = null;
+                    Thread.Sleep(100);
                 }
             }
 
@@ -347,7 +343,7 @@ namespace AtherisCustomerFWU
             // the AddDfuMS page.
             if (!Common.dfuexist)
             {
-                System.Threading.Thread.Sleep(3000);
+                Thread.Sleep(3000);
                 EnableMyButton(buttonNext, true, AtherisCustomerFWU.Properties.Resources.button_update_normal);
             }
         }

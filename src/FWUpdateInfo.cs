@@ -1,16 +1,6 @@
-using System; 
- 
-
+using System;
 using System.IO;
 using System.Threading;
-using Microsoft.Win32.SafeHandles;
-using Microsoft.Win32;
-
-using System.Windows.Forms;
-
-using System.Drawing.Text;
-using System.Drawing.Imaging;
-using AtherisCustomerFWU.Properties;
 
 namespace AtherisCustomerFWU
 {
@@ -42,7 +32,7 @@ namespace AtherisCustomerFWU
         /// </summary>
         int iSameFlashVer = -1;
         int iDockDevType = 1;
-        String strDfuname = "", fActDockFWVer = "", fActMouseFWVer = "";
+        String strDfuname = "", strActDockFWVer = "", strActMouseFWVer = "";
         int iDockNXPSameVersion = -1, iMouseSameVer = -1;
         /// <summary>
         /// Never assigned after initialisation, so GetDataPacketSize and GetPageSize always return
@@ -93,14 +83,14 @@ namespace AtherisCustomerFWU
             UpdateNXP = Convert.ToBoolean(rs.GetObject("UpdateNXP").ToString());
             if (UpdateNXP == true) 
             {
-                Docknxpfwver = rs.GetObject("DockNXPFWVer").ToString(); //("Version settings for dock"
+                Docknxpfwver = rs.GetObject("DockNXPFWVer").ToString(); // Version settings for the dock
                 Docknxpfwtype = Convert.ToInt32(rs.GetObject("DockNXPFWType"));
             }
             
             UpdateFlash = Convert.ToBoolean(rs.GetObject("UpdateFlash").ToString());
             if (UpdateFlash == true)
             {
-                Dockflashfwver = rs.GetObject("DockFlashFWVer").ToString(); //("Version settings for dock"
+                Dockflashfwver = rs.GetObject("DockFlashFWVer").ToString(); // Version settings for the dock
                 Dockflashfwtype = Convert.ToInt32(rs.GetObject("DockFlashFWType"));
             }
             Dockblver = Convert.ToSingle(rs.GetObject("DockBLVer"));
@@ -212,7 +202,7 @@ namespace AtherisCustomerFWU
         {
             // Only the exact culture "zh-CN" gets the localised name. "zh-TW", "zh" and the rest
             // get the English name.
-            if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name == "zh-CN") 
+            if (Thread.CurrentThread.CurrentUICulture.Name == "zh-CN") 
             {
                 return strProjectNameCHS;
             }
@@ -264,12 +254,12 @@ namespace AtherisCustomerFWU
 
         public String GetCurDockFWVer()
         {
-            return fActDockFWVer;
+            return strActDockFWVer;
         }
 
-        public void SetCurDockFWVer(String fVer)
+        public void SetCurDockFWVer(String strVer)
         {
-             fActDockFWVer = fVer;
+             strActDockFWVer = strVer;
         }
 
         public int GetDockNXPSameVersion()
@@ -284,12 +274,12 @@ namespace AtherisCustomerFWU
 
         public String GetCurMouseFWVer()
         {
-            return fActMouseFWVer;
+            return strActMouseFWVer;
         }
 
-        public void SetCurMouseFWVer(String fVer)
+        public void SetCurMouseFWVer(String strVer)
         {
-            fActMouseFWVer = fVer;
+            strActMouseFWVer = strVer;
         }
 
         public int GetMouseSameVer()
@@ -324,7 +314,7 @@ namespace AtherisCustomerFWU
             return strMousePID;
         }
 
-        public String MouseDFUNam
+        public String MouseDFUName
         {
             get
             {

@@ -1,23 +1,18 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using Windows.Devices.Enumeration;
-using Windows.Devices.Bluetooth;
 using System.IO;
 using Windows.Storage.Streams;
 using Windows.Devices.Bluetooth.GenericAttributeProfile;
 using System.Threading;
 using System.Threading.Tasks;
 using System.ComponentModel;
-using AtherisCustomerFWU;
 using CustomProgressBar;
 using CustomerFirmwareUpdater;
 using System.Drawing;
 using System.Diagnostics;
 using Windows.Security.Cryptography;
-using System.Runtime.InteropServices.WindowsRuntime;
 
 namespace AtherisCustomerFWU
 {
@@ -170,7 +165,7 @@ namespace AtherisCustomerFWU
                 labelUpdateInfor.Location = new Point(labelUpdateInfor.Location.X, labelUpdateInfor.Location.Y + 10);
                 labelUpdateprogress.Location = new Point(labelUpdateprogress.Location.X, labelUpdateprogress.Location.Y + 10);
                 labelUpdateSucess.Location = new Point(labelUpdateSucess.Location.X, labelUpdateSucess.Location.Y + 10);
-                progressBarupdate.Location = new System.Drawing.Point(progressBarupdate.Location.X, progressBarupdate.Location.Y+10);
+                progressBarupdate.Location = new Point(progressBarupdate.Location.X, progressBarupdate.Location.Y+10);
                 this.BackgroundImage = Properties.Resources.atheris;
             }
             else if (Common.updateInfo.GetDockPID() == "0094")
@@ -430,9 +425,9 @@ namespace AtherisCustomerFWU
             // A null argument converts to 0. No slices are then sent, only the closing byte.
             int len = Convert.ToInt32(e.Argument);
             FileStream binary = File.OpenRead(Common.GetFWFileName(true));
-            // Seeks to the start of the current block. The long casts keep curpktno * initpktmax
+            // Seeks to the start of the current block. The long cast keeps curpktno * initpktmax
             // from wrapping on large images.
-            binary.Position = (long)curpktno * (long)initpktmax;
+            binary.Position = (long)curpktno * initpktmax;
 
             backgroundWorkerinitpktdatasend.ReportProgress(0);
 
@@ -649,8 +644,7 @@ namespace AtherisCustomerFWU
         /// </summary>
         async private void backgroundWorkerfwdatasend_DoWork(object sender, DoWorkEventArgs e)
         {
-            CLocalize language = CLocalize.getInstance();
-            System.Threading.Thread.CurrentThread.CurrentUICulture = language.getCulture();
+            Thread.CurrentThread.CurrentUICulture = CLocalize.getInstance().getCulture();
 
             SetNoResponseTimer(false);
             // The completed handler reselects application data only when the result is 0, so 1
@@ -753,12 +747,11 @@ namespace AtherisCustomerFWU
         /// </summary>
         private void RdCharacteristic_ValueChanged(GattCharacteristic sender, GattValueChangedEventArgs args)
         {
-            CLocalize language = CLocalize.getInstance();
-            System.Threading.Thread.CurrentThread.CurrentUICulture = language.getCulture();
+            Thread.CurrentThread.CurrentUICulture = CLocalize.getInstance().getCulture();
 
-            byte[] B1;
+            byte[] reply;
 
-            CryptographicBuffer.CopyToByteArray(args.CharacteristicValue, out B1);
+            CryptographicBuffer.CopyToByteArray(args.CharacteristicValue, out reply);
      
 
             if (this.curcmd == FWCMD.GET_FWVER)
@@ -766,12 +759,12 @@ namespace AtherisCustomerFWU
                 try
                 {
                     string curfw = "";
-                    if (B1[0] >= 1 && B1[7] == 0x02)
+                    if (reply[0] >= 1 && reply[7] == 0x02)
                     {
                         timerCheckVer.Stop(); timerCheckVer.Enabled = false;
                         // Bytes 0..2 become the version text, with the second and third padded to
                         // two digits. Bytes 1, 2, 3 give "1.02.03".
-                        curfw = string.Format("{0:D}.{1:D2}.{2:D2}", B1[0], B1[1], B1[2]);
+                        curfw = string.Format("{0:D}.{1:D2}.{2:D2}", reply[0], reply[1], reply[2]);
                         Common.updateInfo.SetCurMouseFWVer(curfw);
                         // The versions are compared part by part as numbers. "1.02.03" against
                         // "1.03.00" is negative, so the update is offered; zero or positive is
@@ -934,8 +927,7 @@ namespace AtherisCustomerFWU
         /// </summary>
         private void MouseFail()
         {
-            CLocalize language = CLocalize.getInstance();
-            System.Threading.Thread.CurrentThread.CurrentUICulture = language.getCulture();
+            Thread.CurrentThread.CurrentUICulture = CLocalize.getInstance().getCulture();
 
             SetNoResponseTimer(false);
 
@@ -1015,8 +1007,7 @@ namespace AtherisCustomerFWU
             // handler is still awaiting.
             timersendsuccessnoresponse.Enabled = false;
             timersendsuccessnoresponse.Stop();
-            CLocalize language = CLocalize.getInstance();
-            System.Threading.Thread.CurrentThread.CurrentUICulture = language.getCulture();
+            Thread.CurrentThread.CurrentUICulture = CLocalize.getInstance().getCulture();
 
             updaterfailretry++;
 
@@ -1063,12 +1054,7 @@ namespace AtherisCustomerFWU
         /// </summary>
         private void DfuctlCharacteristic_ValueChanged(GattCharacteristic sender, GattValueChangedEventArgs args)
         {
-            CLocalize language = CLocalize.getInstance();
-            System.Threading.Thread.CurrentThread.CurrentUICulture = language.getCulture();
-
-            byte[] B1;
-
-            CryptographicBuffer.CopyToByteArray(args.CharacteristicValue, out B1);
+            Thread.CurrentThread.CurrentUICulture = CLocalize.getInstance().getCulture();
 
             DataReader dataReader = DataReader.FromBuffer(args.CharacteristicValue);
             byte[] input = new byte[dataReader.UnconsumedBufferLength];
@@ -1364,7 +1350,7 @@ namespace AtherisCustomerFWU
                                         // stored as 0xAABBCCDDEF. At least 12 characters must
                                         // precede that '#'. Otherwise Substring throws out of this
                                         // catch block and the outer catch ends the retry loop.
-                                        index = deviceId.IndexOf('#', deviceId.ToUpper().IndexOf("PID")) - 12;
+                                        index = deviceId.IndexOf('#', deviceId.IndexOf("PID")) - 12;
                                         Common.SetDFUMac(Convert.ToUInt64(deviceId.Substring(index, 12), 16) + 1);
                                         Common.Service = await GattDeviceService.FromIdAsync(devices[i].Id);
                                         if (Common.Service != null)

@@ -115,7 +115,7 @@ namespace AtherisCustomerFWU
                         // to SetDFUMac(0xA1B2C3D4E5F7), because one is added before it is stored.
                         // IndexOf throws if "PID" is missing, and Substring throws if fewer than
                         // twelve characters come before the '#'.
-                        index = id.IndexOf('#', id.ToUpper().IndexOf("PID")) - 12;
+                        index = id.IndexOf('#', id.IndexOf("PID")) - 12;
                         Common.SetDFUMac(Convert.ToUInt64(id.Substring(index, 12), 16) + 1);
                         Common.Service = await Windows.Devices.Bluetooth.GenericAttributeProfile.GattDeviceService.FromIdAsync(ixtelinService[i].Id);
 
@@ -266,7 +266,7 @@ namespace AtherisCustomerFWU
             Common.NextPage = PageIndex.Close;
             // The layout was designed at 730 pixels wide. For example, at a width of 1095 the
             // ratio is 1.5, so the logo's reserved width is scaled by the same amount.
-            float ratio = ((float)Width / 730);
+            float ratio = Width / 730f;
 
             // Shrinks the header font one point at a time until the title fits between the logo
             // and a 50-pixel margin. labelHeader is AutoSize, so its Width is recalculated after
